@@ -51,6 +51,7 @@ public class Metaps : MonoBehaviour {
 	// hide banner
 	public void HideBanner()
 	{
+		InMobiAndroid.removeBanner();
 	}
 
 	public void ShowFullScreenAds()
