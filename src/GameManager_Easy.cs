@@ -197,9 +197,9 @@ public class GameManager_Easy : MonoBehaviour {
 		// before any score is added.
 		ScoreText [point - 1].SetActive (true);
 		
-		// Whether the card is new is read from a key made from the card number, but it is marked
-		// unlocked under the monster's name. Start also reads the name key.
-		if (PlayerPrefs.GetInt (CardNum.ToString (), 0) == 0) {
+		// Whether the card is new is read from the key that marks it unlocked, the monster's name,
+		// which Start also reads.
+		if (PlayerPrefs.GetInt (MonsterName [CardNum], 0) == 0) {
 			// MonsterName has 25 entries here, so CardNum above 24 throws on this line. The
 			// achievement checks above test numbers up to 76.
 			PlayerPrefs.SetInt (MonsterName [CardNum], 1);

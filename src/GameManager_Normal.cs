@@ -201,9 +201,8 @@ public class GameManager_Normal : MonoBehaviour {
 		// point must be 1 to 5 to index ScoreText.
 		ScoreText [point - 1].SetActive (true);
 		
-		// The new-card check reads a key built from the card number, while the unlock below is
-		// written under the monster's name.
-		if (PlayerPrefs.GetInt (CardNum.ToString (), 0) == 0) {
+		// The new-card check reads the key that the unlock below writes, the monster's name.
+		if (PlayerPrefs.GetInt (MonsterName [CardNum], 0) == 0) {
 			// CardNum must be below 50 for MonsterName. The achievement numbers above go up to 76.
 			PlayerPrefs.SetInt (MonsterName [CardNum], 1);
 			

@@ -267,7 +267,26 @@ public class New_RouletteManager : MonoBehaviour
 
 	void Update () 
 	{
-	
+		// Acts when the button is released: a reel's up or down arrow steps that reel.
+		if (Input.GetKeyUp (KeyCode.Mouse0)) {
+			Ray ray = Cam.ScreenPointToRay (Input.mousePosition);
+			RaycastHit hit;
+
+			if (Physics.Raycast(ray, out hit, 500.0f)) {
+
+				for(int i=0; i<7; i++)
+				{
+					if(hit.collider.gameObject == RouletteUpBtn[i])
+					{
+						RouletteUp(i);
+					}
+					else if(hit.collider.gameObject == RouletteDownBtn[i])
+					{
+						RouletteDown(i);
+					}
+				}
+			}
+		}
 	}
 
 	#endregion Update function.
