@@ -307,7 +307,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying { get; private set; }
+		bool isPlaying;
 
 		public void Play()
 		{
@@ -410,7 +410,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return Engine.FrameTime; } }
-		public static float time { get { return Engine.now; } }
 	}
 
 	// The stand-in's player loop: scenes registered by the start, frames of simulated time, the input
@@ -424,7 +423,7 @@ namespace UnityEngine
 		static List<KeyValuePair<float, Action>> timers = new List<KeyValuePair<float, Action>>();
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Object> destroying = new List<Object>();
-		internal static float now;
+		static float now;
 		internal static string loading;
 
 		public static string Scene { get; private set; }
