@@ -66,7 +66,6 @@ public static class Program
 		int n = 0;
 		int space = rest.LastIndexOf(' ');
 		if (space > 0 && int.TryParse(rest.Substring(space + 1), out n)) rest = rest.Substring(0, space);
-		else n = 0;
 		List<GameObject> found = Named(rest);
 		if (n >= found.Count)
 		{

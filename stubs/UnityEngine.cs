@@ -494,9 +494,9 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			List<MonoBehaviour> scripts = Scripts(ActiveObjects());
-			foreach (MonoBehaviour b in scripts)
-				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
+			List<GameObject> active = ActiveObjects();
+			Awake(active);
+			List<MonoBehaviour> scripts = Scripts(active);
 			foreach (MonoBehaviour b in scripts)
 				if (!b.started && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in scripts)
@@ -547,14 +547,19 @@ namespace UnityEngine
 				if (!go.kept) { roots.Remove(go); MarkDestroyed(go); }
 			Scene = scene;
 			build();
-			foreach (GameObject go in ActiveObjects()) Awake(go);
+			Awake(ActiveObjects());
 		}
 
 		internal static void Awake(GameObject go)
 		{
 			List<GameObject> list = new List<GameObject>();
 			Collect(go, list);
-			foreach (MonoBehaviour b in Scripts(list))
+			Awake(list);
+		}
+
+		static void Awake(List<GameObject> objects)
+		{
+			foreach (MonoBehaviour b in Scripts(objects))
 				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
 		}
 
