@@ -150,16 +150,16 @@ public class GameManager : MonoBehaviour
 
 		long highscoreinfo= 0;
 		
+		// The score is scaled by the monster gauge, e.g. totalscore 5000 with MonsterGroupPoint 12
+		// gives 5000 + 5000*12*3 = 185000, and the scaled score is compared with the saved one.
+		highscore = totalscore + (totalscore * (int)MonsterGroupPoint *3);		/// 유저가 달성한 최고 점수 계산
+		
 		// Only the Hard key is compared; the Easy and Normal keys are read only to form the
 		// combined total sent to the leaderboard.
-		if (totalscore > PlayerPrefs.GetInt("Hard_HighScore", 0)) 
+		if (highscore > PlayerPrefs.GetInt("Hard_HighScore", 0)) 
 		{
 			int a = PlayerPrefs.GetInt("Easy_HighScore" ,0);
 			int b = PlayerPrefs.GetInt("Normal_HighScore" ,0);
-			// The saved value is scaled by the monster gauge, e.g. totalscore 5000 with
-			// MonsterGroupPoint 12 gives 5000 + 5000*12*3 = 185000. The comparison above uses the
-			// unscaled totalscore.
-			highscore = totalscore + (totalscore * (int)MonsterGroupPoint *3);		/// 하이스코어 판단후 유저가 달성한 최고 점수 계산
 			
 			PlayerPrefs.SetInt("Hard_HighScore", highscore);	/// 하이스코어면 저장
 			int TotalScore = a + b + highscore;

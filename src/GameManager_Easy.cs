@@ -100,16 +100,15 @@ public class GameManager_Easy : MonoBehaviour {
 		
 		long a = 0;
 		
-		// The check compares the raw total against the stored record, but what gets stored is the
-		// total multiplied by (1 + monster points). Example: 10000 with 10 monster points is saved
-		// as 110000.
-		if (totalscore > PlayerPrefs.GetInt ("Easy_HighScore", 0)) {
+		// The record is the total multiplied by (1 + monster points), and that is what the check
+		// compares. Example: 10000 with 10 monster points is saved as 110000.
+		// int arithmetic, so a large total times the monster points can overflow before the
+		// conversion to long.
+		highscore = totalscore + (totalscore * (int)MonsterGroupPoint);
+		if (highscore > PlayerPrefs.GetInt ("Easy_HighScore", 0)) {
 			int HardHigh = PlayerPrefs.GetInt ("Hard_HighScore", 0);
 			int NormalHigh = PlayerPrefs.GetInt ("Normal_HighScore", 0);
 			
-			// int arithmetic, so a large total times the monster points can overflow before the
-			// conversion to long.
-			highscore = totalscore + (totalscore * (int)MonsterGroupPoint);
 			PlayerPrefs.SetInt("Easy_HighScore", highscore);
 			
 			// The combined score adds the other two modes' stored records to the new easy record.

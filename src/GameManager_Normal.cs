@@ -113,14 +113,13 @@ public class GameManager_Normal : MonoBehaviour {
 		
 		long a = 0;
 
-		
-		if (totalscore > PlayerPrefs.GetInt ("Normal_HighScore", 0)) {
+		// The record is the raw total multiplied by (1 + monster points), and the check compares
+		// that. Example: 8000 with 20 monster points stores 168000.
+		highscore = totalscore + (totalscore * (int)MonsterGroupPoint);
+		if (highscore > PlayerPrefs.GetInt ("Normal_HighScore", 0)) {
 			int HardHigh = PlayerPrefs.GetInt ("Hard_HighScore", 0);
 			int EasyHigh = PlayerPrefs.GetInt ("Easy_HighScore", 0);
 			
-			// The stored record is the raw total multiplied by (1 + monster points), while the
-			// check uses the raw total. Example: 8000 with 20 monster points stores 168000.
-			highscore = totalscore + (totalscore * (int)MonsterGroupPoint);
 			PlayerPrefs.SetInt("Normal_HighScore", highscore);
 			
 			// The combined score adds the stored hard and easy records to the new normal record.

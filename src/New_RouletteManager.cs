@@ -128,6 +128,11 @@ public class New_RouletteManager : MonoBehaviour
 				NGUITools.Destroy(Roulette[i]);
 				Reelz[i].GetComponent<MoveReelz>().isReelz = true;
 			}
+			// With every reel held none spins, so the spin ends here as MixComplete ends it for reel 0.
+			if(System.Array.IndexOf(Hold, false) < 0)
+			{
+				MixComplete(0);
+			}
 			// The card manager is told after every reel value has been set, even while reels are
 			// still animating.
 			CardManager.instance.GetRouletteNumber();

@@ -128,6 +128,11 @@ public class Tutorial_RoluettManager : MonoBehaviour {
 					Reelz[i].GetComponent<MoveReelz>().isReelz = true;
 				}
 			}
+			// With every reel held none spins, so the spin ends here as MixComplete ends it for reel 0.
+			if(System.Array.IndexOf(Hold, false) < 0)
+			{
+				MixComplete(0);
+			}
 
 
 			// Fixed results, so every tutorial spin lands the same way. They are set before

@@ -60,6 +60,9 @@ public class JobTests
 		Assert.Equal(8, GameObject.Find("Grid").transform.childCount);		// seven items and the hold marker
 		Play.Do("click Sprite1 2");
 		Assert.False(Play.Shown("Hold"));
+		Play.Do(Enumerable.Range(0, 7).Select(i => "click Sprite1 " + i).ToArray());
+		Assert.Contains("Sound: Roulette stopped", Play.Do("click MixBtn"));
+		Assert.True(GameObject.Find("MixBtn").collider.enabled);
 	}
 
 	[Fact]
@@ -247,7 +250,10 @@ public class JobTests
 		Assert.True(Play.Shown("TutorialStep4"));
 		Play.Do("click Step4");
 		Assert.True(Play.Shown("MixArrow2"));
-		Play.Do("click MixBtn", "wait 1.5");
+		Play.Do(Enumerable.Range(0, 7).Select(i => "click Sprite1 " + i).ToArray());
+		Assert.Contains("Sound: Roulette stopped", Play.Do("click MixBtn"));
+		Assert.True(GameObject.Find("MixBtn").collider.enabled);
+		Play.Do("wait 1.5");
 		Assert.True(Play.Shown("TutorialStep5"));
 		Assert.False(Play.Shown("TutorialStep4"));
 		Play.Do("click NextStage");

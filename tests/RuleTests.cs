@@ -96,6 +96,8 @@ public class RuleTests
 	{
 		Play.Start("MonsterSummons_Hard");
 		GameManager.instance.SummonMonster(1, 2);
+		GameManager.instance.MonsterGroupPoint = 5;
+		GameManager.instance.GameOver();
 		GameManager.instance.MonsterGroupPoint = 12;
 		Play.Printed();
 		GameManager.instance.GameOver();
@@ -106,6 +108,8 @@ public class RuleTests
 
 		Play.Do("load MonsterSummons_Easy");
 		GameManager_Easy.instance.SummonMonster(1, 0);
+		GameManager_Easy.instance.MonsterGroupPoint = 5;
+		GameManager_Easy.instance.GameOver();
 		GameManager_Easy.instance.MonsterGroupPoint = 12;
 		GameManager_Easy.instance.GameOver();
 		Assert.Equal(500 + 500 * 12, PlayerPrefs.GetInt("Easy_HighScore", 0));
@@ -113,6 +117,8 @@ public class RuleTests
 
 		Play.Do("load MonsterSummons_Normal");
 		GameManager_Normal.instance.SummonMonster(1, 0);
+		GameManager_Normal.instance.MonsterGroupPoint = 5;
+		GameManager_Normal.instance.GameOver();
 		GameManager_Normal.instance.MonsterGroupPoint = 12;
 		GameManager_Normal.instance.GameOver();
 		string printed = Play.Printed();
