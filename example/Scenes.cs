@@ -102,7 +102,7 @@ public static class Scenes
 		GameObject social = new GameObject("SocialNetwork");
 		social.AddComponent<SocialScript>();
 		social.AddComponent<Metaps>();
-		new GameObject("asdasd").AddComponent<asdasd>().testNum = new int[] { 1, 2, 4, 5 };
+		new GameObject("NumberStringTest").AddComponent<NumberStringTest>().testNum = new int[] { 1, 2, 4, 5 };
 		Button("ShowFullScreenAds", null, 0, -0.8f, social, "ShowFullScreenAds");
 	}
 

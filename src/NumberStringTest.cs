@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class asdasd : MonoBehaviour {
+public class NumberStringTest : MonoBehaviour {
 
 	public int[] testNum;
 	string str;
