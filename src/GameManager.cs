@@ -148,8 +148,6 @@ public class GameManager : MonoBehaviour
 		GroupPointLine.SetActive (false);
 		StageClearObj.SetActive (false);
 
-		long highscoreinfo= 0;
-		
 		// The score is scaled by the monster gauge, e.g. totalscore 5000 with MonsterGroupPoint 12
 		// gives 5000 + 5000*12*3 = 185000, and the scaled score is compared with the saved one.
 		highscore = totalscore + (totalscore * (int)MonsterGroupPoint *3);		/// 유저가 달성한 최고 점수 계산
@@ -158,15 +156,14 @@ public class GameManager : MonoBehaviour
 		// combined total sent to the leaderboard.
 		if (highscore > PlayerPrefs.GetInt("Hard_HighScore", 0)) 
 		{
-			int a = PlayerPrefs.GetInt("Easy_HighScore" ,0);
-			int b = PlayerPrefs.GetInt("Normal_HighScore" ,0);
+			int EasyHigh = PlayerPrefs.GetInt("Easy_HighScore" ,0);
+			int NormalHigh = PlayerPrefs.GetInt("Normal_HighScore" ,0);
 			
 			PlayerPrefs.SetInt("Hard_HighScore", highscore);	/// 하이스코어면 저장
-			int TotalScore = a + b + highscore;
+			int TotalHigh = EasyHigh + NormalHigh + highscore;
 
-			highscoreinfo = System.Convert.ToInt64(highscore);
-			SocialScript.instance.Hard_HighScoreCheck(highscoreinfo);
-			SocialScript.instance.Total_HighScoreCheck(System.Convert.ToInt64(TotalScore));
+			SocialScript.instance.Hard_HighScoreCheck(highscore);
+			SocialScript.instance.Total_HighScoreCheck(TotalHigh);
 		}
 		GameResult [0].SetActive (true);
 		GameResult [1].GetComponent<UILabel> ().text = totalscore.ToString()+ "Point";

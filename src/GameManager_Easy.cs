@@ -98,8 +98,6 @@ public class GameManager_Easy : MonoBehaviour {
 		
 		StageClearObj.SetActive (false);
 		
-		long a = 0;
-		
 		// The record is the total multiplied by (1 + monster points), and that is what the check
 		// compares. Example: 10000 with 10 monster points is saved as 110000.
 		// int arithmetic, so a large total times the monster points can overflow before the
@@ -114,10 +112,8 @@ public class GameManager_Easy : MonoBehaviour {
 			// The combined score adds the other two modes' stored records to the new easy record.
 			int TotalHigh = (HardHigh + NormalHigh + highscore);
 			
-			a = System.Convert.ToInt64 (highscore);
-			
-			SocialScript.instance.Easy_HighScoreCheck (a);
-			SocialScript.instance.Total_HighScoreCheck(System.Convert.ToInt64(TotalHigh));
+			SocialScript.instance.Easy_HighScoreCheck (highscore);
+			SocialScript.instance.Total_HighScoreCheck(TotalHigh);
 		}
 		
 		GameResult[0].SetActive (true);

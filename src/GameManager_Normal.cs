@@ -111,8 +111,6 @@ public class GameManager_Normal : MonoBehaviour {
 		
 		StageClearObj.SetActive (false);
 		
-		long a = 0;
-
 		// The record is the raw total multiplied by (1 + monster points), and the check compares
 		// that. Example: 8000 with 20 monster points stores 168000.
 		highscore = totalscore + (totalscore * (int)MonsterGroupPoint);
@@ -125,10 +123,8 @@ public class GameManager_Normal : MonoBehaviour {
 			// The combined score adds the stored hard and easy records to the new normal record.
 			int TotalHigh = (HardHigh + EasyHigh + highscore);
 			
-			a = System.Convert.ToInt64 (highscore);
-			
-			SocialScript.instance.Normal_HighScoreCheck (a);
-			SocialScript.instance.Total_HighScoreCheck(System.Convert.ToInt64(TotalHigh));
+			SocialScript.instance.Normal_HighScoreCheck (highscore);
+			SocialScript.instance.Total_HighScoreCheck(TotalHigh);
 		}
 		
 		GameResult[0].SetActive (true);
