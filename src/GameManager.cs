@@ -427,9 +427,9 @@ public class GameManager : MonoBehaviour
 		}
 
 		/// 룰렛 결과값 판단에 사용하는 게임 오브젝트 이팩트 제거
-		GameObject [] Cam = GameObject.FindGameObjectsWithTag ("Effect");
+		GameObject [] SpawnedEffects = GameObject.FindGameObjectsWithTag ("Effect");
 		
-		foreach(GameObject Ob in Cam)
+		foreach(GameObject Ob in SpawnedEffects)
 		{
 			Destroy (Ob);
 		}

@@ -356,11 +356,10 @@ public class GameManager_Easy : MonoBehaviour {
 			TutorialManager.instance.Step2_2 ();
 		}
 		
-		// This local array hides the Effect prefab field. Only the spawned instances tagged
-		// "Effect" are destroyed.
-		GameObject[] Effect = GameObject.FindGameObjectsWithTag ("Effect");
+		// Only the spawned instances tagged "Effect" are destroyed, not the Effect prefabs.
+		GameObject[] SpawnedEffects = GameObject.FindGameObjectsWithTag ("Effect");
 		
-		foreach (GameObject obj in Effect) {
+		foreach (GameObject obj in SpawnedEffects) {
 			Destroy (obj);
 		}
 	}

@@ -342,9 +342,9 @@ public class GameManager_Normal : MonoBehaviour {
 			TutorialManager.instance.Step2_2 ();
 		}
 		
-		GameObject[] Effect = GameObject.FindGameObjectsWithTag ("Effect");
+		GameObject[] SpawnedEffects = GameObject.FindGameObjectsWithTag ("Effect");
 		
-		foreach (GameObject obj in Effect) {
+		foreach (GameObject obj in SpawnedEffects) {
 			Destroy (obj);
 		}
 	}
