@@ -185,9 +185,8 @@ public class GameManager : MonoBehaviour
 	public void GoToMain()
 	{
 		SocialScript.instance.HideBanner();
-		GameObject SocialObj = GameObject.Find("SocialNetwork");
 		// The social object is removed before Main loads.
-		Destroy(SocialObj);
+		Destroy(GameObject.Find("SocialNetwork"));
 		Application.LoadLevel("Main");
 	}
 

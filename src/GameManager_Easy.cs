@@ -141,9 +141,7 @@ public class GameManager_Easy : MonoBehaviour {
 
 		SocialScript.instance.HideBanner ();
 
-		GameObject SocialBtn = GameObject.Find("SocialNetwork");
-
-		Destroy(SocialBtn);
+		Destroy(GameObject.Find("SocialNetwork"));
 
 		Application.LoadLevel("Main");
 	}

@@ -149,9 +149,7 @@ public class GameManager_Normal : MonoBehaviour {
 		
 		SocialScript.instance.HideBanner ();
 
-		GameObject SocialBtn = GameObject.Find("SocialNetwork");
-		
-		Destroy(SocialBtn);
+		Destroy(GameObject.Find("SocialNetwork"));
 		
 		Application.LoadLevel("Main");
 	}

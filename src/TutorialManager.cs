@@ -104,9 +104,8 @@ public class TutorialManager : MonoBehaviour {
 
 	public void NextStage()
 	{
-		GameObject SocialNW = GameObject.Find("SocialNetwork");
 		// SocialNetwork is removed before Main is loaded.
-		Destroy(SocialNW);
+		Destroy(GameObject.Find("SocialNetwork"));
 		Application.LoadLevel("Main");
 	}
 
