@@ -359,13 +359,13 @@ public class GameManager : MonoBehaviour
 					MonsterGroupPoint = TotalPoint[PointLevel];
 				}
 				
-				float PointValue =  MonsterGroupPoint/TotalPoint[PointLevel];
-				float PointValue2 = HumanGroupPoint/TotalPoint[PointLevel];
+				float MonsterPoint =  MonsterGroupPoint/TotalPoint[PointLevel];
+				float HumanPoint = HumanGroupPoint/TotalPoint[PointLevel];
 				// The divider line moves with the monster share: a share of 0.5 puts it at x =
 				// -0.07, and each full share moves it one unit.
-				GroupPointLine.transform.position = new Vector3 (-0.07f + (PointValue -0.5f), 0.9f, -0.2f);
-				MonsterBar.fillAmount = PointValue;
-				HumanBar.fillAmount = PointValue2;
+				GroupPointLine.transform.position = new Vector3 (-0.07f + (MonsterPoint -0.5f), 0.9f, -0.2f);
+				MonsterBar.fillAmount = MonsterPoint;
+				HumanBar.fillAmount = HumanPoint;
 			}
 
 			else
@@ -379,12 +379,12 @@ public class GameManager : MonoBehaviour
 					HumanGroupPoint = 0;
 				}
 				
-				float PointValue =  MonsterGroupPoint/TotalPoint[PointLevel];
-				float PointValue2 = HumanGroupPoint/TotalPoint[PointLevel];
-				GroupPointLine.transform.position = new Vector3 (-0.07f + (PointValue -0.5f), 0.9f, -0.2f);
+				float MonsterPoint =  MonsterGroupPoint/TotalPoint[PointLevel];
+				float HumanPoint = HumanGroupPoint/TotalPoint[PointLevel];
+				GroupPointLine.transform.position = new Vector3 (-0.07f + (MonsterPoint -0.5f), 0.9f, -0.2f);
 
-				MonsterBar.fillAmount = PointValue;
-				HumanBar.fillAmount = PointValue2;
+				MonsterBar.fillAmount = MonsterPoint;
+				HumanBar.fillAmount = HumanPoint;
 			}
 			// MonsterL is given the human value and HumanL the monster value; DisappearMonset
 			// writes the labels the same way, while Start writes each label with its own side.
@@ -445,15 +445,15 @@ public class GameManager : MonoBehaviour
 			// ends only when the value is exactly 0.
 			MonsterGroupPoint = TotalPoint[PointLevel] -  HumanGroupPoint;
 
-			float PointValue =  MonsterGroupPoint/TotalPoint[PointLevel];
-			float PointValue2 = HumanGroupPoint/TotalPoint[PointLevel];
+			float MonsterPoint =  MonsterGroupPoint/TotalPoint[PointLevel];
+			float HumanPoint = HumanGroupPoint/TotalPoint[PointLevel];
 
 			MonsterL.text = HumanGroupPoint.ToString();
 			HumanL.text = MonsterGroupPoint.ToString();
-			MonsterBar.fillAmount = PointValue;
-			HumanBar.fillAmount = PointValue2;
+			MonsterBar.fillAmount = MonsterPoint;
+			HumanBar.fillAmount = HumanPoint;
 
-			GroupPointLine.transform.position = new Vector3 (-0.07f + (PointValue -0.5f), 0.9f, -0.2f);
+			GroupPointLine.transform.position = new Vector3 (-0.07f + (MonsterPoint -0.5f), 0.9f, -0.2f);
 			if(MonsterGroupPoint == 0)
 			{
 				GameOver();
