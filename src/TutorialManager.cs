@@ -16,8 +16,8 @@ public class TutorialManager : MonoBehaviour {
 	public GameObject[] Step3_Arrow = new GameObject[2];
 
 	int StepCnt;
-	int cnt;
-	int tt;
+	int Step3Cnt;
+	int Step1_1Cnt;
 	// Use this for initialization
 	void Start () {
 		instance = FindObjectOfType(typeof(TutorialManager)) as TutorialManager;
@@ -53,12 +53,12 @@ public class TutorialManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// tt moves from 0 to 3, one call at a time. At 3 it stays, so every later call mixes again and
-	/// repeats Step2_2.
+	/// Step1_1Cnt moves from 0 to 3, one call at a time. At 3 it stays, so every later call mixes
+	/// again and repeats Step2_2.
 	/// </summary>
 	public void Step1_1()
 	{
-		if(tt == 0)
+		if(Step1_1Cnt == 0)
 		{
 			print ("tt0");
 			MonsterCardObj[0].collider.enabled = false;
@@ -67,25 +67,25 @@ public class TutorialManager : MonoBehaviour {
 			Step2[1].SetActive(true);
 
 			Step[StepCnt-1].SetActive(false);
-			tt++;
+			Step1_1Cnt++;
 		}
 
-		else if(tt == 1)
+		else if(Step1_1Cnt == 1)
 		{
 			Step[1].SetActive(true);
 			print ("tt1");
-			tt++;
+			Step1_1Cnt++;
 		}
-		else if(tt == 2)
+		else if(Step1_1Cnt == 2)
 		{
 			print ("tt2");
 			Tutorial_RoluettManager.instance.Mixed();
 			Step2_1();
-			tt++;
+			Step1_1Cnt++;
 
 		}
 
-		else if(tt == 3)
+		else if(Step1_1Cnt == 3)
 		{
 			print ("tt2");
 			Tutorial_RoluettManager.instance.Mixed();
@@ -131,20 +131,20 @@ public class TutorialManager : MonoBehaviour {
 
 	public void Step3()
 	{
-		if(cnt == 0)
+		if(Step3Cnt == 0)
 		{
-			cnt++;
+			Step3Cnt++;
 			Step3_Arrow[0].SetActive(false);
 			Step3_Arrow[1].SetActive(true);
 		}
 
-		// On the first call cnt goes from 0 to 1 above and then to 2 here. The next call made
+		// On the first call Step3Cnt goes from 0 to 1 above and then to 2 here. The next call made
 		// while StepCnt is 3 then moves to the next panel.
-		if(cnt == 1)
+		if(Step3Cnt == 1)
 		{
-			cnt++;
+			Step3Cnt++;
 		}
-		else if(StepCnt == 3 && cnt > 1)
+		else if(StepCnt == 3 && Step3Cnt > 1)
 		{
 			Step[StepCnt-1].SetActive(false);
 			Step[StepCnt].SetActive(true);
