@@ -260,7 +260,7 @@ public class GameManager : MonoBehaviour
 			// a high-rarity card not in that list plays no effect.
 			if(point > 3)
 			{
-				for(int i = 0 ; i < 12 ; i++)
+				for(int i = 0 ; i < HighLevelMonster.Length ; i++)
 				{
 					if(CardNum == HighLevelMonster[i])			///몬스터 레어도에 따라 이팩트 생성
 					{
@@ -284,7 +284,7 @@ public class GameManager : MonoBehaviour
 			///몬스터 레어도에 따라 이팩트 생성
 			if(point > 3)
 			{
-				for(int i = 0 ; i < 12 ; i++)
+				for(int i = 0 ; i < HighLevelMonster.Length ; i++)
 				{
 					if(CardNum == HighLevelMonster[i])
 					{

@@ -207,7 +207,7 @@ public class GameManager_Easy : MonoBehaviour {
 			// Points 4 and 5 spawn the effect whose HighLevelMonster slot matches CardNum, and
 			// nothing if no slot matches. Lower points always spawn the shared effect in slot 12.
 			if (point > 3) {
-				for (int i = 0; i < 12; i++) {
+				for (int i = 0; i < HighLevelMonster.Length; i++) {
 					if (CardNum == HighLevelMonster [i]) {
 						Instantiate (Effect [i], Effect [i].transform.position, Quaternion.identity);
 					}
@@ -226,7 +226,7 @@ public class GameManager_Easy : MonoBehaviour {
 			PopUp[3].renderer.material.SetTexture ("_MainTex", MonsterProfile [CardNum]);
 			
 			if (point > 3) {
-				for (int i = 0; i < 12; i++) {
+				for (int i = 0; i < HighLevelMonster.Length; i++) {
 					if (CardNum == HighLevelMonster [i]) {
 						Instantiate (Effect [i], Effect [i].transform.position, Quaternion.identity);
 					}

@@ -207,7 +207,7 @@ public class GameManager_Normal : MonoBehaviour {
 			MonsterCardDeck [CardNum].GetComponent<MonsterCard> ().MonsterNameOpen (PopUpStr, LabelSize [CardNum]);
 			
 			if (point > 3) {
-				for (int i = 0; i < 12; i++) {
+				for (int i = 0; i < HighLevelMonster.Length; i++) {
 					if (CardNum == HighLevelMonster [i]) {
 						Instantiate (Effect [i], Effect [i].transform.position, Quaternion.identity);
 					}
@@ -226,7 +226,7 @@ public class GameManager_Normal : MonoBehaviour {
 			PopUp[3].renderer.material.SetTexture ("_MainTex", MonsterProfile [CardNum]);
 			
 			if (point > 3) {
-				for (int i = 0; i < 12; i++) {
+				for (int i = 0; i < HighLevelMonster.Length; i++) {
 					if (CardNum == HighLevelMonster [i]) {
 						Instantiate (Effect [i], Effect [i].transform.position, Quaternion.identity);
 					}
