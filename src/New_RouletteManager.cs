@@ -122,8 +122,7 @@ public class New_RouletteManager : MonoBehaviour
 				}
 
 				// Range(0,12) with int bounds excludes 12, matching the 12 item prefabs.
-				int temp = Random.Range(0,12);
-				Number[i] = temp;
+				Number[i] = Random.Range(0,12);
 
 				NGUITools.Destroy(Roulette[i]);
 				Reelz[i].GetComponent<MoveReelz>().isReelz = true;
