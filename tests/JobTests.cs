@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of JOBS.md, played from the start.
+// One test for each thing a player does, played from the start.
 public class JobTests
 {
 	[Fact]
