@@ -168,25 +168,25 @@ public class New_RouletteManager : MonoBehaviour
 				Destroy (HoldArray [i]);
 			}
 			NGUITools.Destroy(Roulette[i]);
-			int temp = Number[i];
+			int number = Number[i];
 			// Stepping up wraps 11 to 0.
-			if(temp==11)
+			if(number==11)
 			{
 				Roulette[i] = NGUITools.AddChild(MonsterItemGrid, MonsterItem[0]);
 				Roulette[i].transform.position = new Vector3(-0.487f+0.163f*i,0.035f,0);
 				Roulette[i].transform.FindChild("Sprite1").GetComponent<MaterialCard>().Number = i;
 				Number[i] = 0;
 			}else{
-				temp++;
-				Roulette[i] = NGUITools.AddChild(MonsterItemGrid, MonsterItem[temp]);
+				number++;
+				Roulette[i] = NGUITools.AddChild(MonsterItemGrid, MonsterItem[number]);
 				Roulette[i].transform.position = new Vector3(-0.487f+0.163f*i,0.035f,0);
 				Roulette[i].transform.FindChild("Sprite1").GetComponent<MaterialCard>().Number = i;
 				
-				Number[i] = temp;
+				Number[i] = number;
 			}
 			CardManager.instance.GetRouletteNumber();
 			
-			print ("temp :" + temp);
+			print ("temp :" + number);
 		}
 		
 	}
@@ -218,25 +218,25 @@ public class New_RouletteManager : MonoBehaviour
 				Destroy (HoldArray [i]);
 			}
 			NGUITools.Destroy(Roulette[i]);
-			int temp = Number[i];
+			int number = Number[i];
 			// Stepping down wraps 0 to 11.
-			if(temp==0)
+			if(number==0)
 			{
-				temp = 11;
+				number = 11;
 				Roulette[i] = NGUITools.AddChild(MonsterItemGrid, MonsterItem[11]);
 				Roulette[i].transform.position = new Vector3(-0.487f+0.163f*i,0.035f,0);
 				Roulette[i].transform.FindChild("Sprite1").GetComponent<MaterialCard>().Number = i;
 				Number[i] = 11;
 			}else{
-				temp--;
-				Roulette[i] = NGUITools.AddChild(MonsterItemGrid, MonsterItem[temp]);
+				number--;
+				Roulette[i] = NGUITools.AddChild(MonsterItemGrid, MonsterItem[number]);
 				Roulette[i].transform.position = new Vector3(-0.487f+0.163f*i,0.035f,0);
 				Roulette[i].transform.FindChild("Sprite1").GetComponent<MaterialCard>().Number = i;
-				Number[i] = temp;
+				Number[i] = number;
 			}
 			CardManager.instance.GetRouletteNumber();
 			
-			print ("temp :" + temp);
+			print ("temp :" + number);
 		}
 	}
 
